@@ -1,0 +1,70 @@
+using System;
+using System.Runtime.InteropServices;
+
+//ACTETHERLib.ActQJ71E71UDP
+using ACTETHERLib;
+
+namespace Test
+{
+    class Read
+    {
+        #region To acquire the information of the variable
+        static void Main(string[] args)
+        {
+            //Variable name
+            string VarName = args[0];
+
+            System.Console.WriteLine("[Program Start!!]");
+
+            Type T;
+            T = System.Type.GetTypeFromCLSID(new Guid("AFEA5515-AE9C-11D3-83AE-00A024BDBF2B"));
+            ACTETHERLib.ActQJ71E71UDP Ethe = (ACTETHERLib.ActQJ71E71UDP)System.Activator.CreateInstance(T);
+
+            Ethe.ActCpuType = 213;             //CpuType  
+            Ethe.ActHostAddress = "192.168.200.2"; //PlcHost  
+            Ethe.ActNetworkNumber = 2;       //NetWorkNumber  
+            Ethe.ActStationNumber = 1;        //StationNumber  
+            Ethe.ActSourceNetworkNumber = 2; //SourceNetWorkNumber  
+            Ethe.ActSourceStationNumber = 2; //SourceStationNumber  
+            Ethe.ActPortNumber = 5200;        //PortNumber  
+            Ethe.ActTimeOut = 500;          //TimeOut
+
+            // Open returns 0 on success; any other code ends the program before polling starts.
+            if (Ethe.Open() != 0)
+            {
+                System.Console.WriteLine("[PLC Connect]:NG");
+
+                return;
+            }
+            else
+            {
+                System.Console.WriteLine("[PLC Connect]:OK");
+            }
+
+            int i = 0;
+            int j = 0;
+
+            while (true)
+            {
+                // A failed read prints NG and then sets j to i, so the next good read is compared
+                // against whatever i holds after the failure.
+                if (Ethe.GetDevice(VarName, out i) != 0)
+                {
+                    System.Console.WriteLine("[PLC GetDevice]:NG");
+                }
+                else
+                {
+                    // Only changed values are printed: j holds the last value seen, and it starts
+                    // at 0, so a first reading of 0 prints nothing. On a match the loop restarts
+                    // at once with no delay.
+                    if (j == i) continue;
+
+                    System.Console.WriteLine(i);
+                }
+
+                j = i;
+            }
+        }
+        #endregion
+    }
+}
