@@ -17,11 +17,11 @@ namespace Test
             System.Console.WriteLine("[Program Start!!]");
 
             Type T;
-            T = System.Type.GetTypeFromCLSID(new Guid("AFEA5515-AE9C-11D3-83AE-00A024BDBF2B"));
+            T = System.Type.GetTypeFromCLSID(new Guid("AFEA5515-AE9C-11D3-83AE-00A024BDBF2B")) ?? typeof(ActQJ71E71UDP);
             ACTETHERLib.ActQJ71E71UDP Ethe = (ACTETHERLib.ActQJ71E71UDP)System.Activator.CreateInstance(T);
 
             Ethe.ActCpuType = 213;             //CpuType  
-            Ethe.ActHostAddress = "192.168.200.2"; //PlcHost  
+            Ethe.ActHostAddress = args.Length > 1 ? args[1] : "192.168.200.2"; //PlcHost  
             Ethe.ActNetworkNumber = 2;       //NetWorkNumber  
             Ethe.ActStationNumber = 1;        //StationNumber  
             Ethe.ActSourceNetworkNumber = 2; //SourceNetWorkNumber  
@@ -42,20 +42,21 @@ namespace Test
             }
 
             int i = 0;
-            int j = 0;
+            int? j = null;
 
             while (true)
             {
-                // A failed read prints NG and then sets j to i, so the next good read is compared
-                // against whatever i holds after the failure.
+                // A failed read prints NG and keeps j, the last value seen.
                 if (Ethe.GetDevice(VarName, out i) != 0)
                 {
                     System.Console.WriteLine("[PLC GetDevice]:NG");
+
+                    continue;
                 }
                 else
                 {
                     // Only changed values are printed: j holds the last value seen, and it starts
-                    // at 0, so a first reading of 0 prints nothing. On a match the loop restarts
+                    // empty, so the first reading is always printed. On a match the loop restarts
                     // at once with no delay.
                     if (j == i) continue;
 
