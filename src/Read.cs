@@ -11,6 +11,13 @@ namespace Test
         #region To acquire the information of the variable
         static void Main(string[] args)
         {
+            if (args.Length == 0)
+            {
+                System.Console.WriteLine("Usage: Read <device> [host]");
+
+                return;
+            }
+
             //Variable name
             string VarName = args[0];
 
