@@ -48,13 +48,13 @@ namespace Test
                 System.Console.WriteLine("[PLC Connect]:OK");
             }
 
-            int i = 0;
-            int? j = null;
+            int Value = 0;
+            int? LastValue = null;
 
             while (true)
             {
-                // A failed read prints NG and keeps j, the last value seen.
-                if (Ethe.GetDevice(VarName, out i) != 0)
+                // A failed read prints NG and keeps LastValue.
+                if (Ethe.GetDevice(VarName, out Value) != 0)
                 {
                     System.Console.WriteLine("[PLC GetDevice]:NG");
 
@@ -62,15 +62,14 @@ namespace Test
                 }
                 else
                 {
-                    // Only changed values are printed: j holds the last value seen, and it starts
-                    // empty, so the first reading is always printed. On a match the loop restarts
-                    // at once with no delay.
-                    if (j == i) continue;
+                    // Only changed values are printed: LastValue starts empty, so the first reading
+                    // is always printed. On a match the loop restarts at once with no delay.
+                    if (LastValue == Value) continue;
 
-                    System.Console.WriteLine(i);
+                    System.Console.WriteLine(Value);
                 }
 
-                j = i;
+                LastValue = Value;
             }
         }
         #endregion
