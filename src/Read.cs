@@ -62,8 +62,9 @@ namespace Test
                 }
                 else
                 {
-                    // Only changed values are printed: LastValue starts empty, so the first reading
-                    // is always printed. On a match the loop restarts at once with no delay.
+                    // Only changed values are printed: LastValue holds the last value seen, and it starts
+                    // empty, so the first reading is always printed. On a match the loop restarts
+                    // at once with no delay.
                     if (LastValue == Value) continue;
 
                     System.Console.WriteLine(Value);
